@@ -96,9 +96,9 @@ public class AttitudeRateController : PartModule
 	    // "GUILayout.Window" returns a new "Rect" that is required to
 	    // display the window correctly. The size and location need to
 	    // be adjusted to match the contents.
-	    Rect episode4 = GUILayout.Window(winID, winRect, OnWindow, "ARC");
-	    if (episode4 != winRect) {
-		defaultWinRect = winRect = episode4;
+	    Rect newRect = GUILayout.Window(winID, winRect, OnWindow, "ARC");
+	    if (newRect != winRect) {
+		defaultWinRect = winRect = newRect;
 	    }
 	}
     }
